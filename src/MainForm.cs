@@ -525,7 +525,7 @@ namespace FAQBuilder
 			}
 			appCon.connectPath = connPath;
 			string tmPath = Path.GetDirectoryName(Application.ExecutablePath);
-			System.IO.FileStream fs = new System.IO.FileStream(tmPath + @"\faqbuilder.ini", System.IO.FileMode.Create, System.IO.FileAccess.Write);
+			System.IO.FileStream fs = new System.IO.FileStream(Path.Combine(tmPath, "faqbuilder.ini"), System.IO.FileMode.Create, System.IO.FileAccess.Write);
 			SoapFormatter formatter = new SoapFormatter ();
 			try
 			{
