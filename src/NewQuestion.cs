@@ -37,7 +37,7 @@ namespace FAQBuilder
 		/// Answer kept as RTF markup, not plain text: Load assigns it to richAnswer.Rtf, and OK
 		/// stores richAnswer.Rtf back here.
 		/// </summary>
-		private string strAnswerName = null;
+		private string strAnswerName = "";
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.TextBox txtQuestion;
