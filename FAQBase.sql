@@ -21,4 +21,4 @@ INSERT INTO SavedQueries VALUES
 
 INSERT INTO FAQTable (ParentID, NodeName, NodeType, AnswerText) VALUES
 	(0, 'FAQ-Builder', 1, ''),
-	(1, 'Как добавить вопрос?', 0, '{\rtf1\ansi\deff0{\fonttbl{\f0 Arial;}}\f0\fs20 Выберите тему и нажмите \b Ins\b0 .\par}');
+	(1, 'Как добавить вопрос?', 0, '{\rtf1\ansi\deff0{\fonttbl{\f0 Arial;}}\f0\fs20 \u1042?\u1099?\u1073?\u1077?\u1088?\u1080?\u1090?\u1077? \u1090?\u1077?\u1084?\u1091? \u1080? \u1085?\u1072?\u1078?\u1084?\u1080?\u1090?\u1077? \b Ins\b0 .\par}');
