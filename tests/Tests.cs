@@ -143,10 +143,21 @@ static class Tests
 		timer.Start();
 	}
 
-	static void Reply(Form box, DialogResult result, System.Collections.Generic.List<string> seen)
+	/// <summary>Does act, answers the message box it brings up with result and returns that box's title.</summary>
+	static string Box(DialogResult result, Action act)
 	{
-		seen.Add(box.Text);
-		box.DialogResult = result;
+		string title = null;
+		Answer(delegate(Form f) { title = f.Text; f.DialogResult = result; });
+		act();
+		return title;
+	}
+
+	/// <summary>Opens other.mdb, whose root is "Other base", through the File menu's Open.</summary>
+	static void OpenOther(MainForm form)
+	{
+		MakeBase("other.mdb", "UPDATE FAQTable SET NodeName = 'Other base' WHERE NodeID = 1;");
+		File_(Path.Combine(dir, "other.mdb"));
+		Click(form, "mItImport_Activate");
 	}
 
 	static void Subject(string name)
@@ -274,15 +285,10 @@ static class Tests
 	{
 		MainForm form = Open();
 		TreeView tree = Tree(form);
-		System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
 		tree.SelectedNode = tree.Nodes[0].Nodes[0];
-		Answer(delegate(Form f) { Reply(f, DialogResult.OK, seen); });
-		Click(form, "menuItem_NewQuest_Click");
+		Equal("Ошибка создания вопроса", Box(DialogResult.OK, delegate { Click(form, "menuItem_NewQuest_Click"); }), "refused under a question");
 		tree.SelectedNode = null;
-		Answer(delegate(Form f) { Reply(f, DialogResult.OK, seen); });
-		Click(form, "menuItem_NewQuest_Click");
-		Equal(2, seen.Count, "both refused with a message");
-		Equal("Ошибка создания вопроса", seen[0], "message");
+		Equal("Ошибка создания вопроса", Box(DialogResult.OK, delegate { Click(form, "menuItem_NewQuest_Click"); }), "refused without a topic");
 		Equal(2L, Count("1 = 1"), "rows");
 	}
 
@@ -306,10 +312,7 @@ static class Tests
 		Tree(form).SelectedNode = node;
 		Edit(form, "Renamed");
 		Equal("Renamed", Sql("FAQBase.mdb", "SELECT NodeName FROM FAQTable WHERE NodeID = 1"), "renamed");
-		System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
-		Answer(delegate(Form f) { Reply(f, DialogResult.OK, seen); });
-		Edit(form, "");
-		Equal("Редактирование имени", seen.Count == 1 ? seen[0] : null, "message");
+		Equal("Редактирование имени", Box(DialogResult.OK, delegate { Edit(form, ""); }), "message");
 		Equal("Renamed", Sql("FAQBase.mdb", "SELECT NodeName FROM FAQTable WHERE NodeID = 1"), "kept");
 		Equal("Renamed", node.Text, "node keeps its name");
 	}
@@ -328,15 +331,11 @@ static class Tests
 	{
 		MainForm form = Open();
 		TreeView tree = Tree(form);
-		System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
 		tree.SelectedNode = tree.Nodes[0].Nodes[0];
-		Answer(delegate(Form f) { Reply(f, DialogResult.No, seen); });
-		Click(form, "menuItem_Delete_Click");
+		Box(DialogResult.No, delegate { Click(form, "menuItem_Delete_Click"); });
 		Equal(1L, Count("NodeID = 2"), "No keeps the row");
 		Equal(1, tree.Nodes[0].Nodes.Count, "No keeps the node");
-		Answer(delegate(Form f) { Reply(f, DialogResult.Yes, seen); });
-		Click(form, "menuItem_Delete_Click");
-		Equal("Удаление вопроса", seen[1], "asked about a question");
+		Equal("Удаление вопроса", Box(DialogResult.Yes, delegate { Click(form, "menuItem_Delete_Click"); }), "asked about a question");
 		Equal(0L, Count("NodeID = 2"), "row deleted");
 		Equal(0, tree.Nodes[0].Nodes.Count, "node removed");
 		Equal(1L, Count("NodeID = 1"), "topic kept");
@@ -347,11 +346,8 @@ static class Tests
 		Sql("FAQBase.mdb", "INSERT INTO FAQTable (ParentID, NodeName, NodeType, AnswerText) VALUES (1, 'Sub', 1, ''), (3, 'Deep', 0, ''), (3, 'Deep2', 0, ''), (0, 'Other', 1, '');");
 		MainForm form = Open();
 		TreeView tree = Tree(form);
-		System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
 		tree.SelectedNode = tree.Nodes[0];
-		Answer(delegate(Form f) { Reply(f, DialogResult.Yes, seen); });
-		Click(form, "menuItem_Delete_Click");
-		Equal("Удаление темы", seen[0], "asked about a topic");
+		Equal("Удаление темы", Box(DialogResult.Yes, delegate { Click(form, "menuItem_Delete_Click"); }), "asked about a topic");
 		Equal(1L, Count("1 = 1"), "branch deleted from the file");
 		Equal("Other", Sql("FAQBase.mdb", "SELECT NodeName FROM FAQTable"), "other topic kept");
 		Equal(1, tree.Nodes.Count, "branch removed from the tree");
@@ -369,10 +365,8 @@ static class Tests
 
 	static void OpenBase()
 	{
-		MakeBase("other.mdb", "UPDATE FAQTable SET NodeName = 'Other base' WHERE NodeID = 1;");
 		MainForm form = Open();
-		File_(Path.Combine(dir, "other.mdb"));
-		Click(form, "mItImport_Activate");
+		OpenOther(form);
 		Equal("Other base", Tree(form).Nodes[0].Text, "tree of the opened base");
 		Tree(form).SelectedNode = Tree(form).Nodes[0];
 		Subject("In other");
@@ -382,10 +376,8 @@ static class Tests
 
 	static void Settings()
 	{
-		MakeBase("other.mdb", "UPDATE FAQTable SET NodeName = 'Other base' WHERE NodeID = 1;");
 		MainForm form = Open();
-		File_(Path.Combine(dir, "other.mdb"));
-		Click(form, "mItImport_Activate");
+		OpenOther(form);
 		form.Location = new System.Drawing.Point(30, 40);
 		form.Size = new System.Drawing.Size(640, 480);
 		form.Close();
