@@ -156,7 +156,7 @@ static class Tests
 	static void OpenOther(MainForm form)
 	{
 		MakeBase("other.mdb", "UPDATE FAQTable SET NodeName = 'Other base' WHERE NodeID = 1;");
-		File_(Path.Combine(dir, "other.mdb"));
+		File_(form, Path.Combine(dir, "other.mdb"));
 		Click(form, "mItImport_Activate");
 	}
 
@@ -179,9 +179,12 @@ static class Tests
 		});
 	}
 
-	/// <summary>Fills in and confirms a file dialog; Mono draws it as a form of its own.</summary>
-	static void File_(string path)
+	/// <summary>Fills in and confirms the form's next file dialog; Mono draws it as a form of its own.
+	/// The dialogs start in the test's folder, not in one Mono remembers from an earlier run.</summary>
+	static void File_(MainForm form, string path)
 	{
+		Get<FileDialog>(form, "openBase").InitialDirectory = dir;
+		Get<FileDialog>(form, "saveBase").InitialDirectory = dir;
 		Answer(delegate(Form f)
 		{
 			ComboBox name = Find<ComboBox>(f, delegate(ComboBox c) { return c.DropDownStyle == ComboBoxStyle.DropDown; });
@@ -357,7 +360,7 @@ static class Tests
 	{
 		MainForm form = Open();
 		string copy = Path.Combine(dir, "copy.mdb");
-		File_(copy);
+		File_(form, copy);
 		Click(form, "mItExport_Activate");
 		Check(File.Exists(copy), "copy written");
 		Equal(Convert.ToBase64String(File.ReadAllBytes(Path.Combine(dir, "FAQBase.mdb"))), Convert.ToBase64String(File.ReadAllBytes(copy)), "same bytes");
