@@ -557,28 +557,34 @@ namespace FAQBuilder
 			command.CommandType = System.Data.CommandType.StoredProcedure;
 			//Открываем базу
 			oleDbConnection1.Open();
-			//Заполняем тему с ParentID = 0
-			OleDbDataReader reader = command.ExecuteReader();
-			while (reader.Read())
+			try
 			{
-				if (reader.GetInt32(1) == 0)
+				//Заполняем тему с ParentID = 0
+				OleDbDataReader reader = command.ExecuteReader();
+				while (reader.Read())
 				{
-					TreeNode subtree = new TreeNode();
-					subtree.Text = reader.GetString(2);
-					subtree.Tag	 = reader.GetInt32(0);
-					subtree.ImageIndex = 0;
-					subtree.SelectedImageIndex = 0;
-					treeContents.Nodes.Add(subtree);
+					if (reader.GetInt32(1) == 0)
+					{
+						TreeNode subtree = new TreeNode();
+						subtree.Text = reader.GetString(2);
+						subtree.Tag	 = reader.GetInt32(0);
+						subtree.ImageIndex = 0;
+						subtree.SelectedImageIndex = 0;
+						treeContents.Nodes.Add(subtree);
+					}
+				}
+				reader.Close();
+				//Заполняем вложенные темы
+				foreach (TreeNode tn in treeContents.Nodes)
+				{
+					FillBranch(tn);
 				}
 			}
-			reader.Close();
-			//Заполняем вложенные темы
-			foreach (TreeNode tn in treeContents.Nodes)
+			finally
 			{
-				FillBranch(tn);
+				//Закрываем базу
+				oleDbConnection1.Close();
 			}
-			//Закрываем базу
-			oleDbConnection1.Close();
 			//Чистим окно ответов
 			FAQTextBox.Rtf = "";
 		}
@@ -632,7 +638,8 @@ namespace FAQBuilder
 		#region Экспорт/Открытие базы
 		private void mItExport_Activate(object sender, System.EventArgs e)
 		{
-			if (saveBase.ShowDialog() == DialogResult.OK)
+			//Копия поверх открытой базы не делается: файл и так содержит базу
+			if (saveBase.ShowDialog() == DialogResult.OK && Path.GetFullPath(saveBase.FileName) != Path.GetFullPath(connPath))
 			{ 
 				File.Copy(connPath, saveBase.FileName, true);
 			}
@@ -642,8 +649,10 @@ namespace FAQBuilder
 		{
 			if (openBase.ShowDialog() == DialogResult.OK)
 			{
-				if (openBase.OpenFile() != null)
+				Stream stream = openBase.OpenFile();
+				if (stream != null)
 				{
+					stream.Close();
 					connPath = openBase.FileName;
 					oleDbConnection1.Close();
 					oleDbConnection1.ConnectionString = 
@@ -698,11 +707,17 @@ namespace FAQBuilder
 					InsertCommand.Parameters["NodeType"].Value = 1;
 					InsertCommand.Parameters["ParentID"].Value = (int)treeContents.SelectedNode.Tag;
 					oleDbConnection1.Open();
-					InsertCommand.ExecuteNonQuery();
-					InsertCommand.Parameters.Clear();
-					InsertCommand = new OleDbCommand("SELECT @@IDENTITY", oleDbConnection1);
-					NewNode.Tag = (int)InsertCommand.ExecuteScalar();
-					oleDbConnection1.Close();
+					try
+					{
+						InsertCommand.ExecuteNonQuery();
+						InsertCommand.Parameters.Clear();
+						InsertCommand = new OleDbCommand("SELECT @@IDENTITY", oleDbConnection1);
+						NewNode.Tag = (int)InsertCommand.ExecuteScalar();
+					}
+					finally
+					{
+						oleDbConnection1.Close();
+					}
 					treeContents.SelectedNode.Nodes.Add(NewNode);
 				}
 			}
@@ -733,11 +748,17 @@ namespace FAQBuilder
 					InsertCommand.Parameters["NodeType"].Value = 1;
 					InsertCommand.Parameters["ParentID"].Value = 0;
 					oleDbConnection1.Open();
-					InsertCommand.ExecuteNonQuery();
-					InsertCommand.Parameters.Clear();
-					InsertCommand = new OleDbCommand("SELECT @@IDENTITY", oleDbConnection1);
-					NewNode.Tag = (int)InsertCommand.ExecuteScalar();
-					oleDbConnection1.Close();
+					try
+					{
+						InsertCommand.ExecuteNonQuery();
+						InsertCommand.Parameters.Clear();
+						InsertCommand = new OleDbCommand("SELECT @@IDENTITY", oleDbConnection1);
+						NewNode.Tag = (int)InsertCommand.ExecuteScalar();
+					}
+					finally
+					{
+						oleDbConnection1.Close();
+					}
 					treeContents.Nodes.Add(NewNode);
 				}
 			}
@@ -780,11 +801,17 @@ namespace FAQBuilder
 						InsertCommand.Parameters["NodeType"].Value = 0;
 						InsertCommand.Parameters["ParentID"].Value = (int)treeContents.SelectedNode.Tag;
 						oleDbConnection1.Open();
-						InsertCommand.ExecuteNonQuery();
-						InsertCommand.Parameters.Clear();
-						InsertCommand = new OleDbCommand("SELECT @@IDENTITY", oleDbConnection1);
-						NewNode.Tag = (int)InsertCommand.ExecuteScalar();
-						oleDbConnection1.Close();
+						try
+						{
+							InsertCommand.ExecuteNonQuery();
+							InsertCommand.Parameters.Clear();
+							InsertCommand = new OleDbCommand("SELECT @@IDENTITY", oleDbConnection1);
+							NewNode.Tag = (int)InsertCommand.ExecuteScalar();
+						}
+						finally
+						{
+							oleDbConnection1.Close();
+						}
 						treeContents.SelectedNode.Nodes.Add(NewNode);
 						//Устанавливаем в treeContents вновь созданный узел
 						treeContents.SelectedNode = NewNode;
@@ -1002,8 +1029,14 @@ namespace FAQBuilder
 						//как и заносился в поле AnswerText
 						UpdateCommand.Parameters["AnswerText"].Value = FormNewQuestion.NewAnswerName.ToString();
 						oleDbConnection1.Open();
-						UpdateCommand.ExecuteNonQuery();
-						oleDbConnection1.Close();
+						try
+						{
+							UpdateCommand.ExecuteNonQuery();
+						}
+						finally
+						{
+							oleDbConnection1.Close();
+						}
 						//Отображаем текст в TextBox
 						FAQTextBox.Rtf = FormNewQuestion.NewAnswerName;
 						treeContents.SelectedNode.Text = FormNewQuestion.NewQuestionName;
@@ -1034,8 +1067,14 @@ namespace FAQBuilder
 					RenameCommand.Parameters["NodeName"].Value = e.Label;
 				
 					oleDbConnection1.Open();
-					RenameCommand.ExecuteNonQuery();
-					oleDbConnection1.Close();
+					try
+					{
+						RenameCommand.ExecuteNonQuery();
+					}
+					finally
+					{
+						oleDbConnection1.Close();
+					}
 				}
 				else
 				{

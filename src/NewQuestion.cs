@@ -731,11 +731,13 @@ namespace FAQBuilder
 		/// <summary>
 		/// Toggles bold by clearing the bit with &amp; ~ when set, or adding it with | otherwise,
 		/// keeping the other style bits: Bold|Italic becomes Italic, and Italic becomes
-		/// Bold|Italic. Focus returns the caret to the answer after the toolbar click.
+		/// Bold|Italic. A selection over several fonts has no SelectionFont, so these buttons and
+		/// the font lists start from the answer's own font. Focus returns the caret to the answer
+		/// after the toolbar click.
 		/// </summary>
 		private void toolBold_Activate(object sender, System.EventArgs e)
 		{
-			Font current = richAnswer.SelectionFont;
+			Font current = richAnswer.SelectionFont ?? richAnswer.Font;
 			Font newFont;
 			
 			if(current.Bold)
@@ -756,7 +758,7 @@ namespace FAQBuilder
 		/// </summary>
 		private void toolItalic_Activate(object sender, System.EventArgs e)
 		{
-			Font current = richAnswer.SelectionFont;
+			Font current = richAnswer.SelectionFont ?? richAnswer.Font;
 			Font newFont;
 
 			if(current.Italic)
@@ -777,7 +779,7 @@ namespace FAQBuilder
 		/// </summary>
 		private void toolUnderline_Activate(object sender, System.EventArgs e)
 		{
-			Font current = richAnswer.SelectionFont;
+			Font current = richAnswer.SelectionFont ?? richAnswer.Font;
 			Font newFont;
 			
 
@@ -834,8 +836,8 @@ namespace FAQBuilder
 		private void toolFontBox_Click(object sender, System.EventArgs e)
 	
 		{
-			FontStyle currentStyle = richAnswer.SelectionFont.Style;
-			float currentSize = richAnswer.SelectionFont.Size;
+			FontStyle currentStyle = (richAnswer.SelectionFont ?? richAnswer.Font).Style;
+			float currentSize = (richAnswer.SelectionFont ?? richAnswer.Font).Size;
 			richAnswer.SelectionFont = new Font(FontBox.ComboBox.Text, currentSize,
 													currentStyle);
 			richAnswer.Focus();
@@ -846,8 +848,8 @@ namespace FAQBuilder
 		/// </summary>
 		private void toolSizeBox_Click(object sender, System.EventArgs e)
 		{
-			FontStyle currentStyle = richAnswer.SelectionFont.Style;
-			string currentFontFamily = richAnswer.SelectionFont.FontFamily.Name;
+			FontStyle currentStyle = (richAnswer.SelectionFont ?? richAnswer.Font).Style;
+			string currentFontFamily = (richAnswer.SelectionFont ?? richAnswer.Font).FontFamily.Name;
 			richAnswer.SelectionFont = new Font(currentFontFamily,
 				float.Parse(SizeBox.ControlText.ToString()), currentStyle );
 			richAnswer.Focus();
@@ -859,8 +861,8 @@ namespace FAQBuilder
 		/// </summary>
 		private void toolMSSS_Activate(object sender, System.EventArgs e)
 		{
-			FontStyle currentStyle = richAnswer.SelectionFont.Style;
-			float currentSize = richAnswer.SelectionFont.Size;
+			FontStyle currentStyle = (richAnswer.SelectionFont ?? richAnswer.Font).Style;
+			float currentSize = (richAnswer.SelectionFont ?? richAnswer.Font).Size;
 			FontBox.DefaultText ="Microsoft Sans Serif";
 			richAnswer.SelectionFont = new Font("Microsoft Sans Serif", currentSize, currentStyle );
 			richAnswer.Focus();
@@ -872,8 +874,8 @@ namespace FAQBuilder
 		/// </summary>
 		private void toolTNR_Activate(object sender, System.EventArgs e)
 		{
-			FontStyle currentStyle = richAnswer.SelectionFont.Style;
-			float currentSize = richAnswer.SelectionFont.Size;
+			FontStyle currentStyle = (richAnswer.SelectionFont ?? richAnswer.Font).Style;
+			float currentSize = (richAnswer.SelectionFont ?? richAnswer.Font).Size;
 			FontBox.ComboBox.SelectedText ="Times New Roman";
 			richAnswer.SelectionFont = new Font("Times New Roman", currentSize, currentStyle );
 			richAnswer.Focus();
@@ -892,6 +894,7 @@ namespace FAQBuilder
 			else
 				font = new Font(DEFAULT_FONT, EM_SIZE);
 			e.Graphics.DrawString(family.Name, font, Brushes.Black, e.Bounds);
+			font.Dispose();
 		}
 
 		/// <summary>

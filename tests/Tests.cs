@@ -124,7 +124,7 @@ static class Tests
 		return Get<TreeView>(form, "treeContents");
 	}
 
-	/// <summary>Answers the next modal window (dialog or message box) once it is up.</summary>
+	/// <summary>Answers the next modal window (dialog or message box) once it is up, the topmost one if several are.</summary>
 	static void Answer(Action<Form> act)
 	{
 		Timer timer = new Timer();
@@ -132,13 +132,15 @@ static class Tests
 		timer.Interval = 50;
 		timer.Tick += delegate
 		{
+			Form top = null;
 			foreach (Form f in Application.OpenForms)
 				if (f.Modal && f.Visible)
-				{
-					timer.Stop();
-					act(f);
-					return;
-				}
+					top = f;
+			if (top != null)
+			{
+				timer.Stop();
+				act(top);
+			}
 		};
 		timer.Start();
 	}
@@ -189,7 +191,10 @@ static class Tests
 		{
 			ComboBox name = Find<ComboBox>(f, delegate(ComboBox c) { return c.DropDownStyle == ComboBoxStyle.DropDown; });
 			name.Text = path;
-			Find<Button>(f, delegate(Button b) { return b.DialogResult == DialogResult.None && (b.Text.Contains("Open") || b.Text.Contains("Save")); }).PerformClick();
+			Button ok = Find<Button>(f, delegate(Button b) { return b.DialogResult == DialogResult.None && (b.Text.Contains("Open") || b.Text.Contains("Save")); });
+			if (ok.Text.Contains("Save") && File.Exists(path))
+				Answer(delegate(Form box) { box.DialogResult = DialogResult.OK; }); // overwrite it
+			ok.PerformClick();
 		});
 	}
 
@@ -282,6 +287,20 @@ static class Tests
 		Check(Get<RichTextBox>(form, "FAQTextBox").Text.Contains("Answer text"), "answer shown");
 		form.Close();
 		Equal("Q?", Tree(Open()).Nodes[0].Nodes[1].Text, "still there after a restart");
+		// A selection over two fonts has no SelectionFont; each font button still gives it one font.
+		NewQuestion dialog = new NewQuestion();
+		dialog.Show();
+		RichTextBox rich = Get<RichTextBox>(dialog, "richAnswer");
+		foreach (string handler in new string[] { "toolBold_Activate", "toolItalic_Activate", "toolUnderline_Activate",
+			"toolFontBox_Click", "toolSizeBox_Click", "toolMSSS_Activate", "toolTNR_Activate" })
+		{
+			rich.Text = "hello world";
+			rich.Select(0, 5);
+			rich.SelectionFont = new System.Drawing.Font("Liberation Serif", 20);
+			rich.Select(0, 11);
+			Click(dialog, handler);
+			Check(rich.SelectionFont != null, handler + " on a mixed selection");
+		}
 	}
 
 	static void QuestionNeedsTopic()
@@ -364,6 +383,9 @@ static class Tests
 		Click(form, "mItExport_Activate");
 		Check(File.Exists(copy), "copy written");
 		Equal(Convert.ToBase64String(File.ReadAllBytes(Path.Combine(dir, "FAQBase.mdb"))), Convert.ToBase64String(File.ReadAllBytes(copy)), "same bytes");
+		File_(form, Path.Combine(dir, "FAQBase.mdb"));
+		Click(form, "mItExport_Activate");
+		Equal(2L, Count("1 = 1"), "a copy onto the open base keeps it");
 	}
 
 	static void OpenBase()
@@ -371,6 +393,7 @@ static class Tests
 		MainForm form = Open();
 		OpenOther(form);
 		Equal("Other base", Tree(form).Nodes[0].Text, "tree of the opened base");
+		new FileStream(Path.Combine(dir, "other.mdb"), FileMode.Open, FileAccess.Write).Close(); // not held open
 		Tree(form).SelectedNode = Tree(form).Nodes[0];
 		Subject("In other");
 		Click(form, "menuItem_NewSubj_Click");
