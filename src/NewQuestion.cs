@@ -729,15 +729,22 @@ namespace FAQBuilder
 		}
 
 		/// <summary>
+		/// The selection's font, which the font buttons and lists start from; a selection over
+		/// several fonts has no SelectionFont, and then the answer's own font stands in.
+		/// </summary>
+		private Font SelectionOrAnswerFont
+		{
+			get { return richAnswer.SelectionFont ?? richAnswer.Font; }
+		}
+
+		/// <summary>
 		/// Toggles bold by clearing the bit with &amp; ~ when set, or adding it with | otherwise,
 		/// keeping the other style bits: Bold|Italic becomes Italic, and Italic becomes
-		/// Bold|Italic. A selection over several fonts has no SelectionFont, so these buttons and
-		/// the font lists start from the answer's own font. Focus returns the caret to the answer
-		/// after the toolbar click.
+		/// Bold|Italic. Focus returns the caret to the answer after the toolbar click.
 		/// </summary>
 		private void toolBold_Activate(object sender, System.EventArgs e)
 		{
-			Font current = richAnswer.SelectionFont ?? richAnswer.Font;
+			Font current = SelectionOrAnswerFont;
 			Font newFont;
 			
 			if(current.Bold)
@@ -758,7 +765,7 @@ namespace FAQBuilder
 		/// </summary>
 		private void toolItalic_Activate(object sender, System.EventArgs e)
 		{
-			Font current = richAnswer.SelectionFont ?? richAnswer.Font;
+			Font current = SelectionOrAnswerFont;
 			Font newFont;
 
 			if(current.Italic)
@@ -779,7 +786,7 @@ namespace FAQBuilder
 		/// </summary>
 		private void toolUnderline_Activate(object sender, System.EventArgs e)
 		{
-			Font current = richAnswer.SelectionFont ?? richAnswer.Font;
+			Font current = SelectionOrAnswerFont;
 			Font newFont;
 			
 
@@ -836,8 +843,8 @@ namespace FAQBuilder
 		private void toolFontBox_Click(object sender, System.EventArgs e)
 	
 		{
-			FontStyle currentStyle = (richAnswer.SelectionFont ?? richAnswer.Font).Style;
-			float currentSize = (richAnswer.SelectionFont ?? richAnswer.Font).Size;
+			FontStyle currentStyle = SelectionOrAnswerFont.Style;
+			float currentSize = SelectionOrAnswerFont.Size;
 			richAnswer.SelectionFont = new Font(FontBox.ComboBox.Text, currentSize,
 													currentStyle);
 			richAnswer.Focus();
@@ -848,8 +855,8 @@ namespace FAQBuilder
 		/// </summary>
 		private void toolSizeBox_Click(object sender, System.EventArgs e)
 		{
-			FontStyle currentStyle = (richAnswer.SelectionFont ?? richAnswer.Font).Style;
-			string currentFontFamily = (richAnswer.SelectionFont ?? richAnswer.Font).FontFamily.Name;
+			FontStyle currentStyle = SelectionOrAnswerFont.Style;
+			string currentFontFamily = SelectionOrAnswerFont.FontFamily.Name;
 			richAnswer.SelectionFont = new Font(currentFontFamily,
 				float.Parse(SizeBox.ControlText.ToString()), currentStyle );
 			richAnswer.Focus();
@@ -861,8 +868,8 @@ namespace FAQBuilder
 		/// </summary>
 		private void toolMSSS_Activate(object sender, System.EventArgs e)
 		{
-			FontStyle currentStyle = (richAnswer.SelectionFont ?? richAnswer.Font).Style;
-			float currentSize = (richAnswer.SelectionFont ?? richAnswer.Font).Size;
+			FontStyle currentStyle = SelectionOrAnswerFont.Style;
+			float currentSize = SelectionOrAnswerFont.Size;
 			FontBox.DefaultText ="Microsoft Sans Serif";
 			richAnswer.SelectionFont = new Font("Microsoft Sans Serif", currentSize, currentStyle );
 			richAnswer.Focus();
@@ -874,8 +881,8 @@ namespace FAQBuilder
 		/// </summary>
 		private void toolTNR_Activate(object sender, System.EventArgs e)
 		{
-			FontStyle currentStyle = (richAnswer.SelectionFont ?? richAnswer.Font).Style;
-			float currentSize = (richAnswer.SelectionFont ?? richAnswer.Font).Size;
+			FontStyle currentStyle = SelectionOrAnswerFont.Style;
+			float currentSize = SelectionOrAnswerFont.Size;
 			FontBox.ComboBox.SelectedText ="Times New Roman";
 			richAnswer.SelectionFont = new Font("Times New Roman", currentSize, currentStyle );
 			richAnswer.Focus();
