@@ -624,12 +624,10 @@ namespace FAQBuilder
 			txtQuestion.Text = NewQuestionName;
 			richAnswer.Rtf = this.NewAnswerName;
 
-			TD.SandBar.Office2003Renderer.Office2003ColorScheme currentTheme;
-			currentTheme = TD.SandBar.Office2003Renderer.Office2003ColorScheme.Olive;
 			// Switches the manager's Office 2003 renderer to the Olive scheme and repaints the top
 			// dock so the toolbars pick up the new colours.
 			TD.SandBar.Office2003Renderer renderer = sandBarManager1.Renderer as TD.SandBar.Office2003Renderer;
-			renderer.ColorScheme = currentTheme;
+			renderer.ColorScheme = TD.SandBar.Office2003Renderer.Office2003ColorScheme.Olive;
 			this.topSandBarDock.Invalidate();
 		}
 		/// <summary>
@@ -858,7 +856,7 @@ namespace FAQBuilder
 			FontStyle currentStyle = SelectionOrAnswerFont.Style;
 			string currentFontFamily = SelectionOrAnswerFont.FontFamily.Name;
 			richAnswer.SelectionFont = new Font(currentFontFamily,
-				float.Parse(SizeBox.ControlText.ToString()), currentStyle );
+				float.Parse(SizeBox.ControlText), currentStyle );
 			richAnswer.Focus();
 		}
 
