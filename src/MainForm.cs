@@ -114,8 +114,8 @@ namespace FAQBuilder
 				if (this.WindowState != FormWindowState.Maximized)
 				{
 					this.Location = appCon.WinLocation;
-					this.Height = Convert.ToInt32(appCon.FormHeight);
-					this.Width = Convert.ToInt32(appCon.FormWidth);
+					this.Height = appCon.FormHeight;
+					this.Width = appCon.FormWidth;
 				}
 				if (File.Exists(appCon.connectPath))connPath = appCon.connectPath;
 			}
@@ -657,7 +657,7 @@ namespace FAQBuilder
 					oleDbConnection1.Close();
 					oleDbConnection1.ConnectionString = 
 						"Provider=Microsoft.Jet.OLEDB.4.0;"+"Data Source="+ connPath +
-						";Jet OLEDB:Database Password=<database-password>"; ;
+						";Jet OLEDB:Database Password=<database-password>";
 					FillTree();//Заполнение дерева
 				}
 			}
@@ -797,7 +797,7 @@ namespace FAQBuilder
 							System.Data.OleDb.OleDbType.Integer, 4);
 						InsertCommand.Parameters.Add(param);
 						InsertCommand.Parameters["AnswerText"].Value = FormNewQuestion.NewAnswerName; 
-						InsertCommand.Parameters["NodeName"].Value = FormNewQuestion.NewQuestionName.ToString(); ;
+						InsertCommand.Parameters["NodeName"].Value = FormNewQuestion.NewQuestionName;
 						InsertCommand.Parameters["NodeType"].Value = 0;
 						InsertCommand.Parameters["ParentID"].Value = (int)treeContents.SelectedNode.Tag;
 						oleDbConnection1.Open();
@@ -1027,7 +1027,7 @@ namespace FAQBuilder
 						UpdateCommand.Parameters["NodeName"].Value = FormNewQuestion.NewQuestionName;
 						//Текст с форматированием необходимо передавать в том же формате 
 						//как и заносился в поле AnswerText
-						UpdateCommand.Parameters["AnswerText"].Value = FormNewQuestion.NewAnswerName.ToString();
+						UpdateCommand.Parameters["AnswerText"].Value = FormNewQuestion.NewAnswerName;
 						oleDbConnection1.Open();
 						try
 						{
